@@ -97,9 +97,7 @@ public class GunFireScriptSniper : MonoBehaviour {
 					hit.collider.gameObject.GetComponentInParent<CivilFighterEnemyScript>().MoveCompleted = false;
 					hit.collider.gameObject.GetComponentInParent<CivilFighterEnemyScript>().SendMessage("InitailaizeDeath");
 					ZoomView.SetActive(false);
-					// Range(0,2) on ints returns only 0 or 1, so the third kill camera branch
-					// below is never taken.
-					int RandomCameraNumber = UnityEngine.Random.Range(0,2);
+					int RandomCameraNumber = UnityEngine.Random.Range(0,3);
 						if(RandomCameraNumber == 0){
 							hit.collider.gameObject.GetComponentInParent<CivilFighterEnemyScript>().CivilFighterCamera.gameObject.SetActive(true);
 							}
@@ -170,7 +168,7 @@ public class GunFireScriptSniper : MonoBehaviour {
 						// The kill camera is used only when the bear is further than RadiusRange
 						// (20 by default) from the player; close kills still get slow motion.
 						if(dist>RadiusRange){
-							int RandomCameraNumber = UnityEngine.Random.Range(0,2);
+							int RandomCameraNumber = UnityEngine.Random.Range(0,3);
 							if(RandomCameraNumber == 0){
 								hit.collider.gameObject.GetComponentInParent<BearMovementScript>().CivilFighterCamera.gameObject.SetActive(true);
 								}

@@ -50,6 +50,7 @@ public class Level2GameControllerScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{ 
+		Constants.TimeForWave -= Time.deltaTime;
 		EnemiesKillsText.text = NoOfEnemiesDestroyed.ToString() + "/" + TargetNoOfLevelEnemies.ToString();
 		Debug.Log ("Player Health" + Constants.PlayerHealth);
 		// Win is checked before loss, so on a frame where the last kill and a timeout coincide the

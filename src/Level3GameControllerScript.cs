@@ -49,6 +49,7 @@ public class Level3GameControllerScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{ 
+		Constants.TimeForWave -= Time.deltaTime;
 		EnemiesKillsText.text = NoOfEnemiesDestroyed.ToString() + "/" + TargetNoOfLevelEnemies.ToString();
 		Debug.Log ("Player Health" + Constants.PlayerHealth);
 		// Win is tested before loss, so a final kill on the same frame as a timeout counts as a

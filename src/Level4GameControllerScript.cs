@@ -47,6 +47,7 @@ public class Level4GameControllerScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{ 
+		Constants.TimeForWave -= Time.deltaTime;
 		EnemiesKillsText.text = NoOfEnemiesDestroyed.ToString() + "/" + TargetNoOfLevelEnemies.ToString();
 		Debug.Log ("Player Health" + Constants.PlayerHealth);
 		// The win branch runs first, so a last kill landing on a timeout frame counts as a win;

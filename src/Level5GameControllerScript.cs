@@ -45,6 +45,7 @@ public class Level5GameControllerScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{ 
+		Constants.TimeForWave -= Time.deltaTime;
 		EnemiesKillsText.text = NoOfEnemiesDestroyed.ToString() + "/" + TargetNoOfLevelEnemies.ToString();
 		Debug.Log ("Player Health" + Constants.PlayerHealth);
 		// Win precedes loss in this check, so a final kill on the timeout frame wins;

@@ -50,6 +50,7 @@ public class Level6GameControllerScript : MonoBehaviour
 	
 		void Update()
 		{
+		Constants.TimeForWave -= Time.deltaTime;
 		EnemiesKillsText.text=NoOfEnemiesDestroyed.ToString()+"/"+TargetNoOfLevelEnemies.ToString();
 		Debug.Log ("Player Health" + Constants.PlayerHealth);
 		// IsLevelCompleted is set before the coroutine starts, so completion fires only once. The

@@ -53,6 +53,7 @@ public class Level7GameControllerScript : MonoBehaviour
 	
 		void Update()
 		{
+		Constants.TimeForWave -= Time.deltaTime;
 		EnemiesKillsText.text=NoOfEnemiesDestroyed.ToString()+"/"+TargetNoOfLevelEnemies.ToString();
 		Debug.Log ("Player Health" + Constants.PlayerHealth);
 		// Setting the flag before starting the coroutine keeps completion to one run. Kills must

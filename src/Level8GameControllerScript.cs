@@ -53,6 +53,7 @@ public class Level8GameControllerScript : MonoBehaviour
 	
 		void Update()
 		{
+		Constants.TimeForWave -= Time.deltaTime;
 		EnemiesKillsText.text=NoOfEnemiesDestroyed.ToString()+"/"+TargetNoOfLevelEnemies.ToString();
 		Debug.Log ("Player Health" + Constants.PlayerHealth);
 		// The flag is raised before the coroutine starts so completion runs once. The count must

@@ -51,6 +51,7 @@ public class Level9GameControllerScript : MonoBehaviour
 	
 		void Update()
 		{
+		Constants.TimeForWave -= Time.deltaTime;
 		EnemiesKillsText.text=NoOfEnemiesDestroyed.ToString()+"/"+TargetNoOfLevelEnemies.ToString();
 		Debug.Log ("Player Health" + Constants.PlayerHealth);
 		// The flag is set ahead of the coroutine so completion cannot start twice. Kills must

@@ -1,0 +1,3 @@
+public enum ENEMY_TYPE {
+	ENEMY_SOLDIER
+}
