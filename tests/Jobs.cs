@@ -78,7 +78,7 @@ public class Jobs
 	public void FiringTheRifleShootsAndReloads()
 	{
 		Open("Level2");
-		Run("wait 1");
+		Run("wait 1.1");
 		GameObject gun = Find("Gun");
 		Run("send Gun Fire");
 
@@ -103,7 +103,7 @@ public class Jobs
 	public void TheLastKillWinsTheLevel()
 	{
 		Open("Level2", levelsUnlocked: 2);
-		Run("wait 1", "send Gun Fire", "wait 5.5", "send Gun Fire");
+		Run("wait 1.1", "send Gun Fire", "wait 5.5", "send Gun Fire");
 		Assert.Equal("2/2", Kills());
 		Assert.False(Find("ZoomLayer"));
 
