@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class MouseLooking : MonoBehaviour {
 
-	public float sensitivityX = 1f;
-	public float sensitivityY = 1f;
-	public float minimumY = -60f;
-	public float maximumY = 60f;
+	float sensitivityX = 1f;
+	float sensitivityY = 1f;
+	float minimumY = -60f;
+	float maximumY = 60f;
 
 	float rotationX;
 	float rotationY;
