@@ -54,7 +54,7 @@ public class Level10GameControllerScript : MonoBehaviour{
 			Constants.IsLevelCompleted = true;
 			StartCoroutine(Levelcompletion());
 		}
-		else if(Constants.PlayerHealth<=0||Constants.TimeForWave<=0.5f){
+		else if(!Constants.IsLevelCompleted && (Constants.PlayerHealth<=0||Constants.TimeForWave<=0.5f)){
 			if(!Constants.isGameOver){
 				Constants.isGameOver = true;
 				GameOver();
@@ -113,7 +113,7 @@ public class Level10GameControllerScript : MonoBehaviour{
 	
 	public void GameReload(){
 		Constants.isGameOver = false;
-		Application.LoadLevel("Level1");
+		Application.LoadLevel("Level10");
 	}
 	
 	public void GoToMainMenu(){

@@ -60,7 +60,7 @@ public class Level2GameControllerScript : MonoBehaviour {
 			Debug.Log("Inside level completion checker");
 			Constants.IsLevelCompleted = true;
 			StartCoroutine(Levelcompletion());
-		} else if(Constants.PlayerHealth <= 0 || Constants.TimeForWave<=0.5f)
+		} else if(Constants.IsLevelCompleted == false && (Constants.PlayerHealth <= 0 || Constants.TimeForWave<=0.5f))
 		{
 			// isGameOver guards GameOver so the loss screen and ad fire once, though health stays
 			// at or below zero every later frame.
@@ -132,7 +132,7 @@ public class Level2GameControllerScript : MonoBehaviour {
 	public void GameReload()
 	{
 		Constants.isGameOver = false;
-		Application.LoadLevel ("Level1");
+		Application.LoadLevel ("Level2");
 	}
 
 	public void GoToMainMenu()

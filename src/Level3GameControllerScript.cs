@@ -59,7 +59,7 @@ public class Level3GameControllerScript : MonoBehaviour {
 			Debug.Log("Inside level completion checker");
 			Constants.IsLevelCompleted = true;
 			StartCoroutine(Levelcompletion());
-		} else if(Constants.PlayerHealth <= 0 || Constants.TimeForWave<=0.5f)
+		} else if(Constants.IsLevelCompleted == false && (Constants.PlayerHealth <= 0 || Constants.TimeForWave<=0.5f))
 		{
 			// Without this flag GameOver would run every frame while health is zero, showing the
 			// ad again each time.
@@ -133,7 +133,7 @@ public class Level3GameControllerScript : MonoBehaviour {
 	public void GameReload()
 	{
 		Constants.isGameOver = false;
-		Application.LoadLevel ("Level1");
+		Application.LoadLevel ("Level3");
 	}
 	
 	public void GoToMainMenu()

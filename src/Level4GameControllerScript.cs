@@ -57,7 +57,7 @@ public class Level4GameControllerScript : MonoBehaviour {
 			Debug.Log("Inside level completion checker");
 			Constants.IsLevelCompleted = true;
 			StartCoroutine(Levelcompletion());
-		} else if(Constants.PlayerHealth <= 0 || Constants.TimeForWave<=0.5f)
+		} else if(Constants.IsLevelCompleted == false && (Constants.PlayerHealth <= 0 || Constants.TimeForWave<=0.5f))
 		{
 			// isGameOver makes the loss handling run once rather than on every frame after death
 			// or timeout.
@@ -129,7 +129,7 @@ public class Level4GameControllerScript : MonoBehaviour {
 	public void GameReload()
 	{
 		Constants.isGameOver = false;
-		Application.LoadLevel ("Level1");
+		Application.LoadLevel ("Level4");
 	}
 	
 	public void GoToMainMenu()

@@ -55,7 +55,7 @@ public class Level5GameControllerScript : MonoBehaviour {
 			Debug.Log("Inside level completion checker");
 			Constants.IsLevelCompleted = true;
 			StartCoroutine(Levelcompletion());
-		} else if(Constants.PlayerHealth <= 0 || Constants.TimeForWave<=0.5f)
+		} else if(Constants.IsLevelCompleted == false && (Constants.PlayerHealth <= 0 || Constants.TimeForWave<=0.5f))
 		{
 			// Guard so GameOver and its ad run once, not every frame health stays at or below
 			// zero.
@@ -127,7 +127,7 @@ public class Level5GameControllerScript : MonoBehaviour {
 	public void GameReload()
 	{
 		Constants.isGameOver = false;
-		Application.LoadLevel ("Level1");
+		Application.LoadLevel ("Level5");
 	}
 	
 	public void GoToMainMenu()

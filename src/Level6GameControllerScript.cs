@@ -60,7 +60,7 @@ public class Level6GameControllerScript : MonoBehaviour
 			Constants.IsLevelCompleted = true;
 			StartCoroutine(Levelcompletion());
 		} 
-		else if(Constants.PlayerHealth <= 0 || Constants.TimeForWave <= 0.5f)
+		else if(!Constants.IsLevelCompleted && (Constants.PlayerHealth <= 0 || Constants.TimeForWave <= 0.5f))
 		{
 				// This flag limits GameOver, and its ad, to a single call.
 				if(!Constants.isGameOver)
@@ -137,7 +137,7 @@ public class Level6GameControllerScript : MonoBehaviour
 		public void GameReload()
 		{
 				Constants.isGameOver = false;
-				Application.LoadLevel("Level1");
+				Application.LoadLevel("Level6");
 		}
 		
 		public void GoToMainMenu()

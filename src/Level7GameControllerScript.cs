@@ -63,7 +63,7 @@ public class Level7GameControllerScript : MonoBehaviour
 			Constants.IsLevelCompleted = true;
 			StartCoroutine(Levelcompletion());
 		} 
-		else if(Constants.PlayerHealth <= 0 || Constants.TimeForWave <= 0.5f)
+		else if(!Constants.IsLevelCompleted && (Constants.PlayerHealth <= 0 || Constants.TimeForWave <= 0.5f))
 		{
 				// This guard keeps GameOver and its ad to one call.
 				if(!Constants.isGameOver)
@@ -142,7 +142,7 @@ public class Level7GameControllerScript : MonoBehaviour
 		public void GameReload()
 		{
 				Constants.isGameOver = false;
-				Application.LoadLevel("Level1");
+				Application.LoadLevel("Level7");
 		}
 		
 		public void GoToMainMenu()

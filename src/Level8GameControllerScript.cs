@@ -63,7 +63,7 @@ public class Level8GameControllerScript : MonoBehaviour
 			Constants.IsLevelCompleted = true;
 			StartCoroutine(Levelcompletion());
 		} 
-		else if(Constants.PlayerHealth <= 0 || Constants.TimeForWave <= 0.5f)
+		else if(!Constants.IsLevelCompleted && (Constants.PlayerHealth <= 0 || Constants.TimeForWave <= 0.5f))
 		{
 				// This guard stops GameOver, and its ad, from running every frame.
 				if(!Constants.isGameOver)
@@ -142,7 +142,7 @@ public class Level8GameControllerScript : MonoBehaviour
 		public void GameReload()
 		{
 				Constants.isGameOver = false;
-				Application.LoadLevel("Level1");
+				Application.LoadLevel("Level8");
 		}
 		
 		public void GoToMainMenu()

@@ -61,7 +61,7 @@ public class Level9GameControllerScript : MonoBehaviour
 			Constants.IsLevelCompleted = true;
 			StartCoroutine(Levelcompletion());
 		} 
-		else if(Constants.PlayerHealth <= 0 || Constants.TimeForWave <= 0.5f)
+		else if(!Constants.IsLevelCompleted && (Constants.PlayerHealth <= 0 || Constants.TimeForWave <= 0.5f))
 		{
 				// This guard keeps GameOver and its ad to one call.
 				if(!Constants.isGameOver)
@@ -139,7 +139,7 @@ public class Level9GameControllerScript : MonoBehaviour
 		public void GameReload()
 		{
 				Constants.isGameOver = false;
-				Application.LoadLevel("Level1");
+				Application.LoadLevel("Level9");
 		}
 		
 		public void GoToMainMenu()

@@ -112,6 +112,19 @@ public class Jobs
 		Near(new Vector3(0, -1000, -0.3f), Find("LevelCompleteLayer").transform.position);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Constants.isGamePaused);
+
+		// In every level, a last kill with under three seconds of the wave left stays a win.
+		for (int n = 2; n <= 10; n++)
+		{
+			Open("Level" + n);
+			int target = int.Parse(Kills().Split('/')[1]);
+			Constants.TimeForWave = 2;
+			for (int i = 0; i < target; i++)
+				EventBroadcaster.EnemySoldierDestroyed();
+			Run("wait 4");
+			Assert.False(Find("GameOverLayer"), "level " + n);
+			Near(new Vector3(0, -1000, -0.3f), Find("LevelCompleteLayer").transform.position);
+		}
 	}
 
 	[Fact]
@@ -144,8 +157,19 @@ public class Jobs
 		Assert.False(Find("GamePausedLayer"));
 		Assert.Equal(1f, Time.timeScale);
 
-		Assert.Contains("Level 'Level1' is not in this build", Run("send GameController GameReload"));
 		Assert.Contains("Level 'MainMenuScene' is not in this build", Run("send GameController GoToMainMenu"));
+
+		for (int n = 2; n <= 10; n++)
+		{
+			// A lost level starts again on reload.
+			Open("Level" + n);
+			Constants.TimeForWave = 1;
+			Run("wait 1");
+			Assert.True(Find("GameOverLayer"));
+			Run("send GameController GameReload");
+			Assert.Equal("Level" + n, Application.loadedLevelName);
+			Assert.False(Find("GameOverLayer"), "level " + n);
+		}
 	}
 
 	[Fact]
