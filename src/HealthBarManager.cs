@@ -3,7 +3,7 @@ using UnityEngine;
 public class HealthBarManager : MonoBehaviour {
 
 	Renderer renderer;
-	ENEMY_TYPE eneyTYpe;
+	ENEMY_TYPE enemyType;
 	
 	void Start () {
 		
@@ -35,7 +35,7 @@ public class HealthBarManager : MonoBehaviour {
 	/// </summary>
 	void ManageHealthBarSoldierBullet()
 	{
-		eneyTYpe = ENEMY_TYPE.ENEMY_SOLDIER;
+		enemyType = ENEMY_TYPE.ENEMY_SOLDIER;
 		ManageHealthBar();
 	}
 	
