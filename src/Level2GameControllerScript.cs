@@ -189,10 +189,10 @@ public class Level2GameControllerScript : MonoBehaviour {
 
 	public void StartNewWaveAnimation()
 	{
-		GameObject NewLevelIntroLayer = GameObject.Find ("LevelCompleteLayer");
+		GameObject LevelCompleteLayer = GameObject.Find ("LevelCompleteLayer");
 		// After a 1.2 s delay the layer slides down 6.25 units, and StopGame then freezes time;
 		// the layer must be named exactly "LevelCompleteLayer" for Find to get it.
-		iTween.MoveBy(NewLevelIntroLayer, iTween.Hash("y", -6.25f, "easeType", "easeInOutExpo", "loopType", "none", "delay", 1.2f, "oncomplete", "StopGame", "oncompletetarget", gameObject));
+		iTween.MoveBy(LevelCompleteLayer, iTween.Hash("y", -6.25f, "easeType", "easeInOutExpo", "loopType", "none", "delay", 1.2f, "oncomplete", "StopGame", "oncompletetarget", gameObject));
 	}
 	public void ContinueGamewithNewMission()
 	{

@@ -189,10 +189,10 @@ public class Level3GameControllerScript : MonoBehaviour {
 	
 	public void StartNewWaveAnimation()
 	{
-		GameObject NewLevelIntroLayer = GameObject.Find ("LevelCompleteLayer");
+		GameObject LevelCompleteLayer = GameObject.Find ("LevelCompleteLayer");
 		// The completion layer moves 6.25 units down after 1.2 s, then StopGame sets time scale to
 		// zero.
-		iTween.MoveBy(NewLevelIntroLayer, iTween.Hash("y", -6.25f, "easeType", "easeInOutExpo", "loopType", "none", "delay", 1.2f, "oncomplete", "StopGame", "oncompletetarget", gameObject));
+		iTween.MoveBy(LevelCompleteLayer, iTween.Hash("y", -6.25f, "easeType", "easeInOutExpo", "loopType", "none", "delay", 1.2f, "oncomplete", "StopGame", "oncompletetarget", gameObject));
 	}
 	public void ContinueGamewithNewMission()
 	{

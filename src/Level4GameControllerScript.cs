@@ -185,9 +185,9 @@ public class Level4GameControllerScript : MonoBehaviour {
 	
 	public void StartNewWaveAnimation()
 	{
-		GameObject NewLevelIntroLayer = GameObject.Find ("LevelCompleteLayer");
+		GameObject LevelCompleteLayer = GameObject.Find ("LevelCompleteLayer");
 		// Slides the completion layer down 6.25 units after 1.2 s, then StopGame freezes time.
-		iTween.MoveBy(NewLevelIntroLayer, iTween.Hash("y", -6.25f, "easeType", "easeInOutExpo", "loopType", "none", "delay", 1.2f, "oncomplete", "StopGame", "oncompletetarget", gameObject));
+		iTween.MoveBy(LevelCompleteLayer, iTween.Hash("y", -6.25f, "easeType", "easeInOutExpo", "loopType", "none", "delay", 1.2f, "oncomplete", "StopGame", "oncompletetarget", gameObject));
 	}
 	public void ContinueGamewithNewMission()
 	{

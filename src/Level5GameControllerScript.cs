@@ -180,10 +180,10 @@ public class Level5GameControllerScript : MonoBehaviour {
 	
 	public void StartNewWaveAnimation()
 	{
-		GameObject NewLevelIntroLayer = GameObject.Find ("LevelCompleteLayer");
+		GameObject LevelCompleteLayer = GameObject.Find ("LevelCompleteLayer");
 		// Drops the completion layer 6.25 units after 1.2 s; StopGame then sets time scale to
 		// zero.
-		iTween.MoveBy(NewLevelIntroLayer, iTween.Hash("y", -6.25f, "easeType", "easeInOutExpo", "loopType", "none", "delay", 1.2f, "oncomplete", "StopGame", "oncompletetarget", gameObject));
+		iTween.MoveBy(LevelCompleteLayer, iTween.Hash("y", -6.25f, "easeType", "easeInOutExpo", "loopType", "none", "delay", 1.2f, "oncomplete", "StopGame", "oncompletetarget", gameObject));
 	}
 	public void ContinueGamewithNewMission()
 	{

@@ -160,10 +160,10 @@ public class Level6GameControllerScript : MonoBehaviour
 	
 		Timer CreateTimer(float delay_)
 		{
-				GameObject timer_ = (GameObject) Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
+				GameObject timerGO = (GameObject) Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
 				// The prefab must carry a Timer component, or GetComponent returns null and the
 				// next line throws.
-				Timer timer = timer_.GetComponent<Timer>();
+				Timer timer = timerGO.GetComponent<Timer>();
 				timer.SetTimeDuration(delay_);
 				return timer;
 		}

@@ -165,10 +165,10 @@ public class Level7GameControllerScript : MonoBehaviour
 	
 		Timer CreateTimer(float delay_)
 		{
-				GameObject timer_ = (GameObject) Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
+				GameObject timerGO = (GameObject) Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
 				// Without a Timer component on the prefab this returns null, and SetTimeDuration
 				// throws.
-				Timer timer = timer_.GetComponent<Timer>();
+				Timer timer = timerGO.GetComponent<Timer>();
 				timer.SetTimeDuration(delay_);
 				return timer;
 		}

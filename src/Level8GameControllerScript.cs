@@ -165,9 +165,9 @@ public class Level8GameControllerScript : MonoBehaviour
 	
 		Timer CreateTimer(float delay_)
 		{
-				GameObject timer_ = (GameObject) Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
+				GameObject timerGO = (GameObject) Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
 				// The prefab needs a Timer component, or the next line fails on null.
-				Timer timer = timer_.GetComponent<Timer>();
+				Timer timer = timerGO.GetComponent<Timer>();
 				timer.SetTimeDuration(delay_);
 				return timer;
 		}

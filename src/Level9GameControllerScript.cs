@@ -162,9 +162,9 @@ public class Level9GameControllerScript : MonoBehaviour
 	
 		Timer CreateTimer(float delay_)
 		{
-				GameObject timer_ = (GameObject) Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
+				GameObject timerGO = (GameObject) Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
 				// Null here if the prefab lacks a Timer component, and the next call then throws.
-				Timer timer = timer_.GetComponent<Timer>();
+				Timer timer = timerGO.GetComponent<Timer>();
 				timer.SetTimeDuration(delay_);
 				return timer;
 		}
