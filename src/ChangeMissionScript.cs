@@ -50,8 +50,7 @@ public class ChangeMissionScript : MonoBehaviour {
 			else if (i < this.levels.transform.GetChildCount() - 1)
 			{
 				Debug.Log("Child kon sa hy" + i);
-				GameObject gameObject = this.levels.transform.GetChild(i).transform.GetChild(1).gameObject;
-				iTween.FadeTo(gameObject.gameObject, iTween.Hash(new object[] { "alpha", 0.35f, "time", 0.01f }));
+				iTween.FadeTo(this.levels.transform.GetChild(i).transform.GetChild(1).gameObject, iTween.Hash(new object[] { "alpha", 0.35f, "time", 0.01f }));
 			}
 		}
 	}

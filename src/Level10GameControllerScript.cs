@@ -72,7 +72,7 @@ public class Level10GameControllerScript : MonoBehaviour{
 		// level can never complete.
 		for(int i = 0 ;i<TargetNoOfLevelEnemies;i++){
 			if(BearPrefab){
-				GameObject g = (GameObject) Instantiate(BearPrefab);
+				Instantiate(BearPrefab);
 			}
 		}
 	}

@@ -86,7 +86,7 @@ public class Level2GameControllerScript : MonoBehaviour {
 		{
 			if(BearPrefab)
 			{
-				GameObject Bear = (GameObject)Instantiate(BearPrefab);
+				Instantiate(BearPrefab);
 			}
 		}
 	}

@@ -85,7 +85,7 @@ public class Level3GameControllerScript : MonoBehaviour {
 		{
 			if(BearPrefab)
 			{
-				GameObject Bear = (GameObject)Instantiate(BearPrefab);
+				Instantiate(BearPrefab);
 			}
 		}
 	}

@@ -83,7 +83,7 @@ public class Level4GameControllerScript : MonoBehaviour {
 		{
 			if(BearPrefab)
 			{
-				GameObject Bear = (GameObject)Instantiate(BearPrefab);
+				Instantiate(BearPrefab);
 			}
 		}
 	}

@@ -81,7 +81,7 @@ public class Level5GameControllerScript : MonoBehaviour {
 		{
 			if(BearPrefab)
 			{
-				GameObject Bear = (GameObject)Instantiate(BearPrefab);
+				Instantiate(BearPrefab);
 			}
 		}
 	}

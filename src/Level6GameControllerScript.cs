@@ -85,7 +85,7 @@ public class Level6GameControllerScript : MonoBehaviour
 				{
 						if(BearPrefab)
 						{
-								GameObject instance = (GameObject) Instantiate(BearPrefab); 
+								Instantiate(BearPrefab); 
 						}
 				}
 		}

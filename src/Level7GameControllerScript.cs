@@ -88,7 +88,7 @@ public class Level7GameControllerScript : MonoBehaviour
 				{
 						if(BearPrefab)
 						{
-								GameObject instance = (GameObject) Instantiate(BearPrefab); 
+								Instantiate(BearPrefab); 
 						}
 				}
 		}

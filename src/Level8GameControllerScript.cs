@@ -88,7 +88,7 @@ public class Level8GameControllerScript : MonoBehaviour
 				{
 						if(BearPrefab)
 						{
-								GameObject instance = (GameObject) Instantiate(BearPrefab); 
+								Instantiate(BearPrefab); 
 						}
 				}
 		}

@@ -86,7 +86,7 @@ public class Level9GameControllerScript : MonoBehaviour
 				{
 						if(BearPrefab)
 						{
-								GameObject instance = (GameObject) Instantiate(BearPrefab); 
+								Instantiate(BearPrefab); 
 						}
 				}
 		}

@@ -31,7 +31,6 @@ public class LevelsBackgroundSmoothMovement : MonoBehaviour
 	{
 			if (Input.touchCount > 0)
 			{
-					Touch touch = Input.GetTouch(0);
 					x = x +Input.GetTouch(0).deltaPosition.x ;
 					y = y+ Input.GetTouch(0).deltaPosition.y;
 			
