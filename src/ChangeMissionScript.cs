@@ -23,10 +23,10 @@ public class ChangeMissionScript : MonoBehaviour {
 		ChartboostSDK.CBExternal.showInterstitial (ChartboostSDK.CBLocation.Default);
 		// Each glow grows while fading to transparent and restarts, giving a pulse; glow2 is
 		// larger and slower.
-		iTween.ScaleTo(this.glow1, iTween.Hash(new object[] { "scale", new Vector3(2f, 2f, 0f), "time", 0.8f, "looptype", iTween.LoopType.loop }));
-		iTween.FadeTo(this.glow1, iTween.Hash(new object[] { "amount", 0, "time", 0.8f, "looptype", iTween.LoopType.loop }));
-		iTween.ScaleTo(this.glow2, iTween.Hash(new object[] { "scale", new Vector3(2.8f, 2.8f, 0f), "time", 1f, "looptype", iTween.LoopType.loop }));
-		iTween.FadeTo(this.glow2, iTween.Hash(new object[] { "amount", 0, "time", 1f, "looptype", iTween.LoopType.loop }));
+		iTween.ScaleTo(this.glow1, iTween.Hash("scale", new Vector3(2f, 2f, 0f), "time", 0.8f, "looptype", iTween.LoopType.loop));
+		iTween.FadeTo(this.glow1, iTween.Hash("amount", 0, "time", 0.8f, "looptype", iTween.LoopType.loop));
+		iTween.ScaleTo(this.glow2, iTween.Hash("scale", new Vector3(2.8f, 2.8f, 0f), "time", 1f, "looptype", iTween.LoopType.loop));
+		iTween.FadeTo(this.glow2, iTween.Hash("amount", 0, "time", 1f, "looptype", iTween.LoopType.loop));
 		// A missing key reads as 0, which leaves every mission locked and unglowed.
 		this.levelsUnlocked = PlayerPrefs.GetInt(Constants.PLAYER_PREF_LEVELS_UNLOCKED);
 		Debug.Log("Levels Unlocked " + this.levelsUnlocked);
@@ -44,13 +44,13 @@ public class ChangeMissionScript : MonoBehaviour {
 				{
 					this.glow2.transform.position = this.levels.transform.GetChild(i).transform.position;
 					this.glow1.transform.position = this.glow2.transform.position;
-					iTween.FadeTo(this.levels.transform.GetChild(i).transform.GetChild(1).gameObject, iTween.Hash(new object[] { "alpha", 0.35f, "time", 0.01f }));
+					iTween.FadeTo(this.levels.transform.GetChild(i).transform.GetChild(1).gameObject, iTween.Hash("alpha", 0.35f, "time", 0.01f));
 				}
 			}
 			else if (i < this.levels.transform.GetChildCount() - 1)
 			{
 				Debug.Log("Child kon sa hy" + i);
-				iTween.FadeTo(this.levels.transform.GetChild(i).transform.GetChild(1).gameObject, iTween.Hash(new object[] { "alpha", 0.35f, "time", 0.01f }));
+				iTween.FadeTo(this.levels.transform.GetChild(i).transform.GetChild(1).gameObject, iTween.Hash("alpha", 0.35f, "time", 0.01f));
 			}
 		}
 	}
